@@ -1,0 +1,47 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts the host afresh for each test: the game's statics as at program start, no saved prefs.</summary>
+public static class Harness
+{
+    static Dictionary<FieldInfo, object> initial;
+    public static StringWriter Log;
+
+    public static void Start(params (string key, int value)[] prefs)
+    {
+        var fields = typeof(Menu).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            .Where(f => !f.IsLiteral && !f.IsInitOnly);
+        if (initial == null) initial = fields.ToDictionary(f => f, f => f.GetValue(null));
+        foreach (var pair in initial)
+        {
+            object v = pair.Value;
+            if (v is System.Array a) v = a.Clone();
+            else if (v is IList list && v.GetType().IsGenericType) v = System.Activator.CreateInstance(v.GetType(), list);
+            pair.Key.SetValue(null, v);
+        }
+        OnePF.OpenIAB.Reset();
+        GooglePlayGames.PlayGamesPlatform.Reset();
+        UnityEngine.Random.InitState(7);
+        Log = new StringWriter();
+        System.Console.SetOut(Log);
+        string file = Path.Combine(Path.GetTempPath(), "tests.prefs");
+        File.WriteAllLines(file, prefs.Select(p => p.key + "=" + p.value));
+        Game.Boot(file);
+    }
+
+    public static string Do(params string[] commands)
+    {
+        string status = null;
+        foreach (var c in commands) status = Game.Do(c);
+        return status;
+    }
+
+    public static GameObject Find(string name) { return Game.Find(name); }
+}
