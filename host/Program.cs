@@ -89,6 +89,7 @@ public static class Game
             }
         Input.Mouse(Spot(names[names.Length - 1]), false, true);
         Engine.RunFrame();
+        Engine.RunFrame();
     }
 
     /// <summary>A drag across the bottom of the screen, where nothing is pressed.</summary>

@@ -149,12 +149,13 @@ public static class Scenes
         numbers.SpriteRenderButton = new SpriteRenderer[10];
         numbers.SpriteRenderCloseButton = new GameObject[10];
         numbers.SpriteRenderStar = new SpriteRenderer[10];
+        numbers.SpriteRenderNumber = new SpriteRenderer[0];
         for (int i = 0; i < 10; i++)
         {
             var button = Box((i + 1).ToString(), buttonLvls.transform, -5 + i, 1);
             numbers.SpriteRenderButton[i] = button.GetComponent<SpriteRenderer>();
             numbers.SpriteRenderCloseButton[i] = Obj("Lock", button.transform);
-            numbers.SpriteRenderStar[i] = Obj("Stars", button.transform).AddComponent<SpriteRenderer>();
+            numbers.SpriteRenderStar[(i + 1) % 10] = Obj("Stars", button.transform).AddComponent<SpriteRenderer>();
         }
         Prefab(buttonLvls);
         unlockLvl = Obj("UnlockLvl", null, 0, 0, "UnlockLvl");
@@ -248,15 +249,6 @@ public static class Scenes
     static void BuildMenu()
     {
         Camera(null, 0);
-        var menuObject = Obj("MenuController");
-        var menu = With<Menu>(menuObject, m =>
-        {
-            m.ButtonLvls = buttonLvls; m.UnlockLvl = unlockLvl; m.Robots = menuRobots;
-            m.star = new GUIStyle(); m.gold = new GUIStyle(); m.starText = new GUIStyle(); m.goldText = new GUIStyle();
-        });
-        With<ShopCoinsController>(menuObject);
-        Common();
-
         var one = Obj("OneMenu");
         Anim(one);
         Box("start", one.transform, -7, 4); Box("Shope", one.transform, -6, 4); Box("Rating", one.transform, -5, 4); Box("volume", one.transform, -4, 4);
@@ -300,6 +292,15 @@ public static class Scenes
             c.list_SpritesOfLevel = Sprites("level", 6).ToList(); c.spriteLockedPassive = new Sprite("locked"); c.spriteUNLockedPassive = new Sprite("unlocked");
             c.goConfirmTable = confirm; c.spriteBuy = new Sprite("buy"); c.spriteUpgrade = new Sprite("upgrade");
         });
+
+        var menuObject = Obj("MenuController");
+        var menu = With<Menu>(menuObject, m =>
+        {
+            m.ButtonLvls = buttonLvls; m.UnlockLvl = unlockLvl; m.Robots = menuRobots;
+            m.star = new GUIStyle(); m.gold = new GUIStyle(); m.starText = new GUIStyle(); m.goldText = new GUIStyle();
+        });
+        With<ShopCoinsController>(menuObject);
+        Common();
 
         var coins = Obj("ShopCoins");
         foreach (var (name, x) in new[] { ("Coin50", 0), ("Coins100", 1), ("Coins500", 2), ("AD", 3) }) Box(name, coins.transform, x, -1);

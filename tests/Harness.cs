@@ -13,6 +13,8 @@ public static class Harness
 {
     static Dictionary<FieldInfo, object> initial;
     public static StringWriter Log;
+    /// <summary>Set before Start: the daily gift counts as taken, so it does not hold the menu's buttons.</summary>
+    public static bool GiftTaken;
 
     public static void Start(params (string key, int value)[] prefs)
     {
@@ -26,6 +28,8 @@ public static class Harness
             else if (v is IList list && v.GetType().IsGenericType) v = System.Activator.CreateInstance(v.GetType(), list);
             pair.Key.SetValue(null, v);
         }
+        GiftRandomCoinsInStart.isGamePlayNow = GiftTaken;
+        GiftTaken = false;
         OnePF.OpenIAB.Reset();
         GooglePlayGames.PlayGamesPlatform.Reset();
         UnityEngine.Random.InitState(7);
@@ -40,6 +44,7 @@ public static class Harness
     {
         string status = null;
         foreach (var c in commands) status = Game.Do(c);
+        Assert.Empty(Engine.errors);
         return status;
     }
 
