@@ -15,7 +15,11 @@ public static class Game
         Boot(args.Length > 0 ? args[0] : "player.prefs");
         string line;
         while (!Engine.quitRequested && (line = Console.ReadLine()) != null)
-            if (line.Trim().Length > 0) Console.WriteLine(Do(line));
+            if (line.Trim().Length > 0)
+            {
+                try { Console.WriteLine(Do(line)); }
+                catch (ArgumentException ex) { Console.WriteLine("error: " + ex.Message); }
+            }
     }
 
     public static void Boot(string prefsFile)
@@ -68,18 +72,22 @@ public static class Game
         return p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
     }
 
-    static Vector2 Spot(string name)
+    static Vector2 lastSpot;
+
+    /// <summary>Where the named object is on screen; once a tap has removed it, where it was.</summary>
+    static Vector2 Spot(string name, bool pressed = true)
     {
         var go = Find(name);
+        if (go == null && pressed) return lastSpot;
         if (go == null) throw new ArgumentException("nothing named '" + name + "' is on screen");
         var box = go.GetComponent<BoxCollider2D>();
-        return UnityEngine.Camera.main.WorldToScreenPoint(box != null ? box.bounds.center : go.transform.position);
+        return lastSpot = UnityEngine.Camera.main.WorldToScreenPoint(box != null ? box.bounds.center : go.transform.position);
     }
 
     /// <summary>Presses on the first object, moves over the others, releases on the last.</summary>
     static void Click(string[] names)
     {
-        Input.Mouse(Spot(names[0]), true, false);
+        Input.Mouse(Spot(names[0], false), true, false);
         Engine.RunFrame();
         foreach (var name in names)
             for (int i = 0; i < 2; i++)

@@ -135,7 +135,7 @@ public static class Scenes
         var section = Section("section");
         tracksInfinite = Enumerable.Range(0, 148).Select(i => Named(section, "track" + i)).ToArray();
         finishSection = Section("finish");
-        Box("Finish", finishSection.transform, -9, 2, 0.5f, 10, "Finish", true);
+        Box("Finish", finishSection.transform, 0.5f, 2, 0.5f, 10, "Finish", true);
         tracksLevels = new[] { Prefab(finishSection) }.Concat(Enumerable.Range(1, 135).Select(i => Named(section, "level" + i))).ToArray();
         tutorials = Enumerable.Range(1, 7).Select(i => Named(section, "Tutorial" + i)).ToArray();
         hints = Enumerable.Range(1, 7).Select(i => Prefab(Box("Hint" + i, null, 0, 0, 4, 2))).ToArray();

@@ -42,6 +42,7 @@ public class SoundController : MonoBehaviour {
 		// across scene loads.
 		if(!isStart) {
 			fonsound_temp = Instantiate(fonsound) as GameObject;
+			DontDestroyOnLoad(fonsound_temp);
 			isStart = true;
 		}
 

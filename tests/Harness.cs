@@ -49,4 +49,25 @@ public static class Harness
     }
 
     public static GameObject Find(string name) { return Game.Find(name); }
+
+    public static GameObject Robot { get { return GameObject.FindWithTag("Player"); } }
+
+    /// <summary>Plays on for a while, tapping each "1" block in the robot's path as it comes near.</summary>
+    public static string Play(float seconds)
+    {
+        for (float t = 0; t < seconds; t += 0.5f)
+        {
+            var block = Find("1");
+            if (block != null && Robot != null && block.transform.position.x - Robot.transform.position.x < 4) Do("click 1");
+            else Do("wait 0.5");
+        }
+        return Do("show");
+    }
+
+    /// <summary>Opens the free run from the menu and waits for the intro's StartPlay.</summary>
+    public static void FreeRun(params (string key, int value)[] prefs)
+    {
+        Start(prefs);
+        Do("click start", "click \"Free Run\"", "wait 2.1");
+    }
 }

@@ -231,7 +231,6 @@ namespace UnityEngine
             ProcessStarts();
             Input.DispatchMouse();
             Physics2D.Simulate(Time.deltaTime);
-            ProcessStarts();
             foreach (var mb in LiveBehaviours())
                 if (mb.enabled && !mb.IsGone && mb.gameObject.activeInHierarchy) Call(mb, HooksOf(mb.GetType()).update);
             StepCoroutines(false);
