@@ -135,7 +135,7 @@ public static class Scenes
         var section = Section("section");
         tracksInfinite = Enumerable.Range(0, 148).Select(i => Named(section, "track" + i)).ToArray();
         finishSection = Section("finish");
-        Box("Finish", finishSection.transform, 0.5f, 2, 0.5f, 10, "Finish", true);
+        Box("Finish", finishSection.transform, 6.2f, 2, 0.5f, 10, "Finish", true);
         tracksLevels = new[] { Prefab(finishSection) }.Concat(Enumerable.Range(1, 135).Select(i => Named(section, "level" + i))).ToArray();
         tutorials = Enumerable.Range(1, 7).Select(i => Named(section, "Tutorial" + i)).ToArray();
         hints = Enumerable.Range(1, 7).Select(i => Prefab(Box("Hint" + i, null, 0, 0, 4, 2))).ToArray();
@@ -192,7 +192,7 @@ public static class Scenes
         With<DeletInstanCube>(s);
         var t = s.transform;
         Box("startTrigger", t, -9, 2, 0.5f, 10, "startTrigger", true);
-        Box("1", t, -1, 0.3f, 0.9f, 0.9f, "1");
+        Box("1", t, -1, 0.6f, 0.9f, 0.9f, "1");
         Box("kill1", t, 7, -1, 1, 0.6f, "kill1", true);
         float x = -8;
         foreach (var tag in new[] { "0", "0", "0", "2", "Double", "DoubleTwo" }) { Box(tag, t, x, 2.5f, 0.9f, 0.9f, tag); x += 1.2f; }

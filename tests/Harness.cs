@@ -55,7 +55,7 @@ public static class Harness
     /// <summary>Plays on for a while, tapping each "1" block in the robot's path as it comes near.</summary>
     public static string Play(float seconds)
     {
-        for (float t = 0; t < seconds; t += 0.5f)
+        for (float end = Time.time + seconds; Time.time < end;)
         {
             var block = Find("1");
             if (block != null && Robot != null && block.transform.position.x - Robot.transform.position.x < 4) Do("click 1");

@@ -17,9 +17,9 @@ public class RunTests
         Assert.Equal(1, Count("Up1") + Count("Up2") + Count("Up3"));
         Assert.Equal(15, Count("0") + Count("Up1") + Count("Up2") + Count("Up3"));
         float x = Harness.Robot.transform.position.x;
-        Harness.Play(19);
+        Harness.Play(17);
         Assert.True(Harness.Robot.transform.position.x > x + 80);
-        Assert.InRange(ScoreController.score, 33, 38);
+        Assert.InRange(ScoreController.score, 33, 36);
         Assert.Equal(1, Background.GetComponent<moveblock>().counterInstantBlocks);
         Assert.DoesNotContain(Engine.All, g => g.transform.position.x == 9.5f && g.GetComponent<DeletInstanCube>() != null);
         Assert.Contains(Engine.All, g => g.transform.position.x > 150 && g.GetComponent<DeletInstanCube>() != null);

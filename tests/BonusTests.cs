@@ -1,0 +1,90 @@
+using UnityEngine;
+using Xunit;
+
+public class BonusTests
+{
+    [Theory]
+    [InlineData("ScoreX2")]
+    [InlineData("CoinsX2")]
+    public void DoublersLastTheirSavedSeconds(string bonus)
+    {
+        Harness.FreeRun((bonus, 4), (bonus + "_level", 2));
+        var score = GameObject.Find("Controller").GetComponent<ScoreController>();
+        Harness.Do("click " + bonus);
+        Assert.Equal(2, bonus == "ScoreX2" ? score.scoreMultiplyer : CoinsGameController.moneyMultiplyer);
+        Harness.Play(4.1f);
+        Assert.Equal(1, bonus == "ScoreX2" ? score.scoreMultiplyer : CoinsGameController.moneyMultiplyer);
+        Assert.Null(Harness.Find(bonus + "_bonus"));
+    }
+
+    [Fact]
+    public void SlowKeepsAFloorOfPointSixAndRestores()
+    {
+        Harness.FreeRun(("Slow", 1), ("Slow_level", 1));
+        var move = GameObject.Find("background").GetComponent<moveblock>();
+        move.speedMultiplyer = 1.3f;
+        Harness.Do("click Slow");
+        Assert.Equal(0.6f, move.speedMultiplyer);
+        Harness.Do("wait 10");
+        Assert.Equal(1.3f, move.speedMultiplyer);
+    }
+
+    static void Collect(string bonus)
+    {
+        Harness.FreeRun((bonus, 1), (bonus + "_level", 1));
+        Harness.Do("click " + bonus);
+        Harness.Play(3);
+        Assert.True(GameObject.Find("BonusActivationButton") != null);
+    }
+
+    [Fact]
+    public void FreezeStopsTheRunForThreeSeconds()
+    {
+        Collect("FreezeTime");
+        Assert.Equal("freeze", GameObject.Find("BonusActivationButton").GetComponent<SpriteRenderer>().sprite.name);
+        Harness.Do("click BonusActivation");
+        Assert.True(moveblock.dead);
+        Assert.Null(GameObject.Find("BonusActivationButton"));
+        Harness.Play(3);
+        Assert.False(moveblock.dead);
+        Assert.True(moveblock.startmove);
+    }
+
+    [Fact]
+    public void BombClearsTheBlocksOnScreen()
+    {
+        Collect("Bomb");
+        var first = Harness.Find("2");
+        Harness.Do("click BonusActivation", "wait 0.1");
+        Assert.True(first == null);
+        Assert.Equal(0.3f, GameObject.Find("background").GetComponent<moveblock>().speedMultiplyer);
+        Harness.Do("wait 1.7");
+        Assert.Equal(1f, GameObject.Find("background").GetComponent<moveblock>().speedMultiplyer);
+    }
+
+    [Fact]
+    public void LaserFliesAheadClearingBlocks()
+    {
+        Collect("Laser");
+        Harness.Play(2);
+        Harness.Do("click BonusActivation");
+        var laser = GameObject.Find("BonusLaser");
+        Assert.NotNull(laser);
+        var ahead = Harness.Find("1");
+        Harness.Do("wait 1");
+        Assert.True(ahead == null);
+        Assert.True(laser == null);
+    }
+
+    [Fact]
+    public void ShieldIsSpentOnTheFirstObstacle()
+    {
+        Collect("Shield");
+        Harness.Do("click BonusActivation");
+        var shield = Harness.Robot.GetComponentInChildren<ShieldController>();
+        Assert.NotNull(shield);
+        Harness.Do("wait 5");
+        Assert.False(moveblock.dead);
+        Assert.True(shield == null);
+    }
+}
