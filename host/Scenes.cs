@@ -323,8 +323,9 @@ public static class Scenes
 
     static void BuildRun()
     {
-        var background = Obj("background");
-        var cam = Camera(Obj("Cam", background.transform).transform, -4);
+        // The background trails the robot by 9.5 units: old sections and coins are removed behind it.
+        var background = Obj("background", null, -19);
+        var cam = Camera(Obj("Cam", background.transform).transform, 15);
         var hud = cam.transform;
         Obj("BonusHolder", hud, 2, 3);
         var activation = Box("BonusActivation", hud, -6, 1, 1, 1, "Untagged", true);

@@ -83,8 +83,8 @@ public class BonusTests
         Harness.Do("click BonusActivation");
         var shield = Harness.Robot.GetComponentInChildren<ShieldController>();
         Assert.NotNull(shield);
-        Harness.Do("wait 5");
-        Assert.False(moveblock.dead);
+        for (int i = 0; i < 40 && shield != null; i++) Harness.Do("wait 0.2");
         Assert.True(shield == null);
+        Assert.False(moveblock.dead);
     }
 }

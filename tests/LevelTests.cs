@@ -24,8 +24,7 @@ public class LevelTests
         Assert.Equal(new[] { "level10(Clone)", "level11(Clone)", "finish(Clone)" }, Engine.All.Where(g => g.GetComponent<DeletInstanCube>() != null).Select(g => g.name));
         Assert.Equal(0.85f, GameObject.Find("background").GetComponent<moveblock>().speedMultiplyer);
         Assert.Equal(16, BallTriggersOne.countForBestResult);
-        Harness.Play(6);
-        ReachFinish(Controller.contActionsDone);
+        Harness.Play(16);
         Assert.False(moveblock.dead);
         Assert.True(GameObject.Find("Controller") == null);
         Assert.Equal(3, EndMenu.StarCount);

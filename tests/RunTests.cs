@@ -60,7 +60,8 @@ public class RunTests
         Assert.False(lightning.GetBool("activ"));
         Harness.Do("click dontDest");
         Assert.Equal(5, Count("dontDest"));
-        Harness.Do("wait 1.5", "click Coin");
+        Harness.Play(4);
+        Harness.Do("click Coin");
         Assert.Equal(6, PlayerPrefs.GetInt("money"));
         Harness.Do("click Boom", "wait 0.5");
         Assert.Equal(4, Count("Boom"));
