@@ -43,7 +43,6 @@ namespace UnityEngine
         public const float Step = 0.02f;
         public static int frame;
         public static bool quitRequested;
-        public static bool inEndOfFrame;
 
         /// <summary>Exceptions thrown by scripts; as in Unity they are logged and the frame goes on.</summary>
         public static readonly List<Exception> errors = new List<Exception>();
@@ -61,16 +60,16 @@ namespace UnityEngine
         /// <summary>Takes an object and its children out of the scene: it becomes a prefab.</summary>
         public static T Asset<T>(T go) where T : GameObject
         {
-            foreach (var t in go.GetComponentsAll()) t.gameObject.asset = true;
+            foreach (var t in go.Hierarchy()) t.gameObject.asset = true;
             objects.RemoveAll(o => o.asset);
             return go;
         }
 
-        static IEnumerable<Transform> GetComponentsAll(this GameObject go)
+        static IEnumerable<Transform> Hierarchy(this GameObject go)
         {
             yield return go.transform;
             foreach (var c in go.transform.children.ToArray())
-                foreach (var t in c.gameObject.GetComponentsAll()) yield return t;
+                foreach (var t in c.gameObject.Hierarchy()) yield return t;
         }
 
         internal static void Register(GameObject go) { objects.Add(go); }
@@ -239,9 +238,7 @@ namespace UnityEngine
                     foreach (var a in go.GetComponents<Animator>()) a.Advance(Time.deltaTime);
             GUI.drawn.Clear();
             foreach (var mb in LiveBehaviours()) Call(mb, HooksOf(mb.GetType()).onGUI);
-            inEndOfFrame = true;
             StepCoroutines(true);
-            inEndOfFrame = false;
             ProcessDestroys();
             Input.EndFrame();
             if (pendingScene != null)
