@@ -20,6 +20,8 @@ public static class Game
                 try { Console.WriteLine(Do(line)); }
                 catch (ArgumentException ex) { Console.WriteLine("error: " + ex.Message); }
             }
+        // Unity writes PlayerPrefs to disk when the game quits.
+        PlayerPrefs.Save();
     }
 
     public static void Boot(string prefsFile)

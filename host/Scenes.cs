@@ -92,7 +92,9 @@ public static class Scenes
         for (int i = 1; i <= 3; i++) Resources.Add("Blocks/flow" + i, Prefab(Box("flow" + i, null, 0, 0, 1, 0.4f, "5")));
         foreach (var name in StaticParams.list_BonusesNames)
         {
-            Resources.Add("Bonuses/" + name, Prefab(Box(name, null, 0, 0, 0.9f, 0.9f, "BonusBlock")));
+            var block = Box(name, null, 0, 0, 0.9f, 0.9f, "BonusBlock");
+            With<BonusCheckerAfterPush>(Box("checker", block.transform, 0, 0, 0.5f, 0.5f, "Untagged", true));
+            Resources.Add("Bonuses/" + name, Prefab(block));
             var bonus = Box(name + "_bonus", null, 0, 0, 0.8f, 0.8f, "Bonus", true);
             Body(bonus);
             Resources.Add("Bonuses/" + name + "_bonus", Prefab(bonus));
@@ -124,9 +126,15 @@ public static class Scenes
         Anim(boom, "boom");
         With<Boom>(boom, b => { b.effect = effect; b.DownBlock = nulls; b.one = boom; });
         Prefab(boom);
-        end = Prefab(Obj("end"));
-        zero = Prefab(Obj("Zero"));
+        end = Box("end", null, 0, 0, 1, 10, "Untagged", true);
+        With<BallTriggersEnd>(end, e => e.Dest = end);
+        Prefab(end);
+        // Zero runs ahead of the robot in the ground row; it is the one "ball" that BallTriggersEnd waits for.
+        zero = Box("Zero", null, 0, 0, 1, 1, "ball", true);
+        Body(zero, true);
         With<MoveCube>(zero);
+        With<Finish>(zero);
+        Prefab(zero);
 
         menuRobots = Enumerable.Range(0, 5).Select(i => Prefab(Box(i.ToString(), null, 0, 0))).ToArray();
         foreach (var r in menuRobots) Object.Destroy(r.GetComponent<BoxCollider2D>());
@@ -137,8 +145,12 @@ public static class Scenes
         finishSection = Section("finish");
         Box("Finish", finishSection.transform, 6.2f, 2, 0.5f, 10, "Finish", true);
         tracksLevels = new[] { Prefab(finishSection) }.Concat(Enumerable.Range(1, 135).Select(i => Named(section, "level" + i))).ToArray();
-        tutorials = Enumerable.Range(1, 7).Select(i => Named(section, "Tutorial" + i)).ToArray();
-        hints = Enumerable.Range(1, 7).Select(i => Prefab(Box("Hint" + i, null, 0, 0, 4, 2))).ToArray();
+        var tutorial = (GameObject)Object.Instantiate(section);
+        With<TutorialTrigger>(Box("tutorial", tutorial.transform, -8.5f, 0, 0.2f, 1, "Untagged", true));
+        tutorials = Enumerable.Range(1, 7).Select(i => Named(tutorial, "Tutorial" + i)).ToArray();
+        Prefab(tutorial);
+        hints = Enumerable.Range(1, 7).Select(i => Box("Hint" + i, null, 0, 0, 4, 2)).ToArray();
+        foreach (var hint in hints) Prefab(With<TutorialHint>(hint).gameObject);
         Prefab(section);
 
         buttonLvls = Obj("ButtonLvls", null, 0, 0, "ButtonLvl");
@@ -301,6 +313,9 @@ public static class Scenes
         });
         With<ShopCoinsController>(menuObject);
         Common();
+        var tableNum = Obj("TableNum");
+        Anim(tableNum, "tablenum");
+        With<TableNum>(tableNum, t => t.Number = 1);
 
         var coins = Obj("ShopCoins");
         foreach (var (name, x) in new[] { ("Coin50", 0), ("Coins100", 1), ("Coins500", 2), ("AD", 3) }) Box(name, coins.transform, x, -1);
@@ -376,5 +391,16 @@ public static class Scenes
         With<BallTriggersOne>(Obj("Track"));
         pauseController.AutoFake = Common();
         pause.SetActive(false);
+
+        var ground = Obj("MenuGround");
+        Anim(ground, "menuground");
+        With<MenuGround>(ground, g => g.Zero = zero);
+        With<GlobalGO>(Obj("GlobalGO"), g => { g.effect = effect; g.Nulls = nulls[0]; });
+        With<Touch>(Box("Touch", null, -4, 3));
+        // DeletAll rides with the robot along the ground row, where the fillers of cleared blocks land.
+        var deletAll = Box("DeletAll", background.transform, 9.5f, -2.8f, 0.4f, 0.4f, "Untagged", true);
+        Body(deletAll, true);
+        With<DeletAll>(deletAll);
+        With<Temp>(Obj("Temp"), t => t.goShield = shieldBonus);
     }
 }

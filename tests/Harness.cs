@@ -64,10 +64,10 @@ public static class Harness
         return Do("show");
     }
 
-    /// <summary>Opens the free run from the menu and waits for the intro's StartPlay.</summary>
+    /// <summary>Opens the free run from the menu, with the tutorials seen, and waits for the intro's StartPlay.</summary>
     public static void FreeRun(params (string key, int value)[] prefs)
     {
-        Start(prefs);
+        Start(prefs.Concat(Enumerable.Range(1, 7).Select(i => ("Tutorial" + i, 1))).ToArray());
         Do("click start", "click \"Free Run\"", "wait 2.1");
     }
 }

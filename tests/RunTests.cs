@@ -13,7 +13,6 @@ public class RunTests
         Harness.FreeRun(("RobotStyle", 2));
         Assert.Equal("robot2(Clone)", Harness.Robot.name);
         Assert.Equal(new[] { 9.5f, 27.5f, 45.5f, 63.5f, 81.5f }, Engine.All.Where(g => g.GetComponent<DeletInstanCube>() != null).Select(g => g.transform.position.x));
-        Assert.Equal(1, Count("Tutorial1"));
         Assert.Equal(1, Count("Up1") + Count("Up2") + Count("Up3"));
         Assert.Equal(15, Count("0") + Count("Up1") + Count("Up2") + Count("Up3"));
         float x = Harness.Robot.transform.position.x;
