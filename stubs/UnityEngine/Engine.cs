@@ -309,8 +309,7 @@ namespace UnityEngine
             var copy = CloneTree(srcGo, map);
             foreach (var pair in map.ToArray())
                 if (pair.Value is MonoBehaviour mb)
-                    foreach (var f in mb.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                        if (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) f.SetValue(mb, Remap(f.GetValue(mb), map));
+                    foreach (var f in MonoBehaviour.SerializedFields(mb.GetType())) f.SetValue(mb, Remap(f.GetValue(mb), map));
             copy.name = srcGo.name + "(Clone)";
             if (position.HasValue) copy.transform.localPosition = position.Value;
             if (copy.activeSelf_) Activated(copy);

@@ -128,10 +128,7 @@ namespace UnityEngine
         public void SendMessage(string method)
         {
             foreach (var c in components.ToArray())
-            {
-                var m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-                if (m != null && !c.destroyed) Engine.Call(c, m);
-            }
+                if (!c.destroyed) Engine.Message(c, method);
         }
 
         /// <summary>Active scene objects only, as in Unity.</summary>
@@ -192,9 +189,14 @@ namespace UnityEngine
         internal override Component CloneShallow()
         {
             var copy = (MonoBehaviour)Activator.CreateInstance(GetType());
-            foreach (var f in GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                if (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) f.SetValue(copy, f.GetValue(this));
+            foreach (var f in SerializedFields(GetType())) f.SetValue(copy, f.GetValue(this));
             return copy;
+        }
+
+        /// <summary>The fields the Inspector keeps and Instantiate copies: public or [SerializeField].</summary>
+        internal static IEnumerable<FieldInfo> SerializedFields(Type t)
+        {
+            return t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(f => f.IsPublic || f.IsDefined(typeof(SerializeField), true));
         }
     }
 
