@@ -64,6 +64,21 @@ public static class Harness
         return Do("show");
     }
 
+    /// <summary>Opens a level from the level table and waits for the intro's StartPlay.</summary>
+    public static void OpenLevel(string button, params (string key, int value)[] prefs)
+    {
+        Start(prefs);
+        Do("click start", "click Adventure", "click " + button, "wait 2.1");
+    }
+
+    /// <summary>Puts the robot on the level's finish line, with that many actions done.</summary>
+    public static void ReachFinish(int actions)
+    {
+        Controller.contActionsDone = actions;
+        Robot.transform.position = new Vector3(Find("Finish").transform.position.x, -2.05f, 1);
+        Do("wait 0.1");
+    }
+
     /// <summary>Opens the free run from the menu, with the tutorials seen, and waits for the intro's StartPlay.</summary>
     public static void FreeRun(params (string key, int value)[] prefs)
     {

@@ -4,23 +4,10 @@ using Xunit;
 
 public class LevelTests
 {
-    static void OpenLevel(string button, params (string key, int value)[] prefs)
-    {
-        Harness.Start(prefs);
-        Harness.Do("click start", "click Adventure", "click " + button, "wait 2.1");
-    }
-
-    static void ReachFinish(int actions)
-    {
-        Controller.contActionsDone = actions;
-        Harness.Robot.transform.position = new Vector3(Harness.Find("Finish").transform.position.x, -2.05f, 1);
-        Harness.Do("wait 0.1");
-    }
-
     [Fact]
     public void LevelIsBuiltRatedSavedAndNextOpensTheFollowingLevel()
     {
-        OpenLevel("5", ("LvlCompleted", 4));
+        Harness.OpenLevel("5", ("LvlCompleted", 4));
         Assert.Equal(new[] { "level10(Clone)", "level11(Clone)", "finish(Clone)" }, Engine.All.Where(g => g.GetComponent<DeletInstanCube>() != null).Select(g => g.name));
         Assert.Equal(0.85f, GameObject.Find("background").GetComponent<moveblock>().speedMultiplyer);
         Assert.Equal(16, BallTriggersOne.countForBestResult);
@@ -44,8 +31,8 @@ public class LevelTests
     [InlineData(20, 2, 4, 1, 2, 4, 5)]
     public void StarsAgainstTheTarget(int actions, int saved, int completed, int stars, int savedAfter, int maxStarAfter, int completedAfter)
     {
-        OpenLevel("5", ("LvlCompleted", completed), ("5", saved), ("MaxStar", 4));
-        ReachFinish(actions);
+        Harness.OpenLevel("5", ("LvlCompleted", completed), ("5", saved), ("MaxStar", 4));
+        Harness.ReachFinish(actions);
         Assert.Equal(stars, EndMenu.StarCount);
         Assert.Equal(savedAfter, PlayerPrefs.GetInt("5"));
         Assert.Equal(maxStarAfter, PlayerPrefs.GetInt("MaxStar"));
@@ -57,8 +44,8 @@ public class LevelTests
     [InlineData(25, "[restartLvl] menu_status=LvlTable", 11)]
     public void NextAfterAPacksTenthLevelNeedsItsStars(int maxStar, string opens, int level)
     {
-        OpenLevel("10", ("LvlCompleted", 9), ("MaxStar", maxStar));
-        ReachFinish(0);
+        Harness.OpenLevel("10", ("LvlCompleted", 9), ("MaxStar", maxStar));
+        Harness.ReachFinish(0);
         Harness.Do("wait 2.6");
         Assert.StartsWith(opens, Harness.Do("click Next", "wait 1.1"));
         Assert.Equal(level, Menu.NummerLvl);

@@ -87,10 +87,8 @@ public class SmallScriptTests
     [Fact]
     public void TheEndOfALevelGoesWhenTheBallReachesIt()
     {
-        Harness.Start(("LvlCompleted", 4));
-        Harness.Do("click start", "click Adventure", "click 5", "wait 2.1");
-        Harness.Robot.transform.position = new Vector3(Harness.Find("Finish").transform.position.x, -2.05f, 1);
-        Harness.Do("wait 0.1");
+        Harness.OpenLevel("5", ("LvlCompleted", 4));
+        Harness.ReachFinish(0);
         var end = Clone("end");
         Harness.Robot.transform.position = end.transform.position;
         Harness.Do("wait 0.1");

@@ -45,8 +45,8 @@ public class TutorialTests
     [InlineData(1, "level1(Clone),level2(Clone),finish(Clone)", 13)]
     public void TutorialLevelsFollowTheirFlag(int seen, string sections, int target)
     {
-        Harness.Start(("Tutorial1", seen));
-        Harness.Do("click start", "click Adventure", "click 1", "wait 5");
+        Harness.OpenLevel("1", ("Tutorial1", seen));
+        Harness.Do("wait 2.9");
         Assert.Equal(sections, string.Join(",", Sections()));
         Assert.Equal(target, BallTriggersOne.countForBestResult);
         Assert.Equal(seen == 0, Harness.Find("Hint1") != null);
