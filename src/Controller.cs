@@ -400,7 +400,7 @@ public class Controller : MonoBehaviour
             }
             else
             {
-                sliderGO.GetComponent<SpriteRenderer>().color = new Color32(250, 250, 250, 250);
+                if (sliderGO) sliderGO.GetComponent<SpriteRenderer>().color = new Color32(250, 250, 250, 250);
                 sliderTru = false;
                 sliderTru1 = false;
                 sliderTru2 = false;
@@ -418,8 +418,8 @@ public class Controller : MonoBehaviour
             }
             else
             {
-                sliderGO.GetComponent<SpriteRenderer>().color = new Color32(250, 250, 250, 250);
-                sliderGO1.GetComponent<SpriteRenderer>().color = new Color32(250, 250, 250, 250);
+                if (sliderGO) sliderGO.GetComponent<SpriteRenderer>().color = new Color32(250, 250, 250, 250);
+                if (sliderGO1) sliderGO1.GetComponent<SpriteRenderer>().color = new Color32(250, 250, 250, 250);
                 sliderTru = false;
                 sliderTru1 = false;
                 sliderTru2 = false;
@@ -437,9 +437,9 @@ public class Controller : MonoBehaviour
             }
             else
             {
-                sliderGO.GetComponent<SpriteRenderer>().color = new Color32(250, 250, 250, 250);
-                sliderGO1.GetComponent<SpriteRenderer>().color = new Color32(250, 250, 250, 250);
-                sliderGO2.GetComponent<SpriteRenderer>().color = new Color32(250, 250, 250, 250);
+                if (sliderGO) sliderGO.GetComponent<SpriteRenderer>().color = new Color32(250, 250, 250, 250);
+                if (sliderGO1) sliderGO1.GetComponent<SpriteRenderer>().color = new Color32(250, 250, 250, 250);
+                if (sliderGO2) sliderGO2.GetComponent<SpriteRenderer>().color = new Color32(250, 250, 250, 250);
                 sliderTru = false;
                 sliderTru1 = false;
                 sliderTru2 = false;

@@ -99,16 +99,17 @@ public class RunTests
     }
 
     [Theory]
-    [InlineData(4, 0)]
-    [InlineData(2, 4)]
-    public void SliderChainClearsOnlyWhenDraggedOverAllFour(int dragged, int left)
+    [InlineData(0, 4, 0)]
+    [InlineData(0, 2, 4)]
+    [InlineData(1, 3, 4)]
+    public void SliderChainClearsOnlyWhenDraggedOverAllFour(int first, int dragged, int left)
     {
         Harness.FreeRun();
         var names = new[] { "slider", "slider1", "slider2", "slider3" };
         var sliders = names.Select(Harness.Find).ToArray();
-        Harness.Do("click " + string.Join(" ", names.Take(dragged)));
+        Harness.Do("click " + string.Join(" ", names.Skip(first).Take(dragged)));
         Assert.Equal(left, sliders.Count(s => s != null));
-        if (left > 0) Assert.All(sliders.Take(dragged), s => Assert.Equal(250 / 255f, s.GetComponent<SpriteRenderer>().color.a, 3));
+        if (left > 0 && first == 0) Assert.All(sliders.Take(dragged), s => Assert.Equal(250 / 255f, s.GetComponent<SpriteRenderer>().color.a, 3));
     }
 
     [Fact]
