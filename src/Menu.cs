@@ -820,8 +820,8 @@ public class Menu : MonoBehaviour
 
 				if (PlayerPrefs.GetInt("MaxStar") >= w)
 				{
-					GameObject.FindWithTag("ButtonLvl").GetComponent<Animator>().Play("ButtonLvlSwipeLeft");
-					Destroy(GameObject.FindWithTag("ButtonLvl"), 0.4f);
+					GameObject.FindWithTag("UnlockLvl").GetComponent<Animator>().Play("unlockleft");
+					Destroy(GameObject.FindWithTag("UnlockLvl"), 0.4f);
 
                     Instantiate(UnlockLvl);
 				}

@@ -51,6 +51,18 @@ public class MenuTests
         Assert.NotNull(GameObject.FindWithTag(pageTag));
     }
 
+    [Fact]
+    public void UnlockPageTurnsToTheNextEvenWithStarsPastItsThreshold()
+    {
+        Harness.Start(("MaxStar", 27));
+        Harness.Do("click start", "click Adventure", "swipe left", "wait 0.6");
+        PlayerPrefs.SetInt("MaxStar", 56);
+        Harness.Do("swipe left", "wait 0.6");
+        Assert.Equal(2, Menu.Packs);
+        Assert.Single(Engine.All, g => g.tag == "UnlockLvl");
+        Assert.Equal(0, PlayerPrefs.GetInt("LvlPacks"));
+    }
+
     [Theory]
     [InlineData("10", 20)]
     [InlineData("5", 15)]
