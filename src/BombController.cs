@@ -6,6 +6,7 @@ public class BombController : MonoBehaviour {
 
 	public GameObject effect;
 	public static GameObject bombAnimation;
+	static float prevSpeed;
 	public List<GameObject> list_Objects = new List<GameObject> ();
 
 	private void Awake(){
@@ -25,8 +26,9 @@ public class BombController : MonoBehaviour {
 		Handheld.Vibrate ();
 		bombAnimation.GetComponent<Animator> ().Play ("explosion");
 		moveblock mb = GameObject.Find ("background").GetComponent<moveblock> ();
-		float prevSpeed = mb.speedMultiplyer;
-		// Gameplay slows to 0.3 for about 1.2 s, and the earlier speed is put back afterwards.
+		if (mb.speedMultiplyer != 0.3f) prevSpeed = mb.speedMultiplyer;
+		// Gameplay slows to 0.3 for about 1.2 s, and the speed from before the bombs is put back
+		// afterwards; a bomb that goes off while another has slowed the run keeps that speed.
 		mb.speedMultiplyer = 0.3f;
 
 		yield return new WaitForSeconds(0.2f);

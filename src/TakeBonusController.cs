@@ -8,6 +8,8 @@ public class TakeBonusController : MonoBehaviour {
 	float shiftBetween = 9;
 	Transform transformBonusHolder;
 	float targetShift;
+	int activeSlows;
+	float speedBeforeSlow;
 
 
 	void Start () {
@@ -87,7 +89,7 @@ public class TakeBonusController : MonoBehaviour {
 
 					moveblock Scr = GameObject.Find("background").GetComponent<moveblock>();
 
-					float DefaultCoinse = Scr.speedMultiplyer;
+					if (activeSlows++ == 0) speedBeforeSlow = Scr.speedMultiplyer;
 
 					Scr.speedMultiplyer -= 1;
 					if(Scr.speedMultiplyer < 0.6f){ 
@@ -95,7 +97,7 @@ public class TakeBonusController : MonoBehaviour {
 					}
 				
 					StartCoroutine (RemoveBonusFromLerp (coll.gameObject.transform, DelayTimeSlow));
-					StartCoroutine(ReturnPlayerSpeed(DelayTimeSlow, DefaultCoinse));
+					StartCoroutine(ReturnPlayerSpeed(DelayTimeSlow, speedBeforeSlow));
 					break;
 				case "FreezeTime":
 					IsDemo = false;
@@ -143,6 +145,6 @@ public class TakeBonusController : MonoBehaviour {
 	IEnumerator ReturnPlayerSpeed(int _delay, float _defaultSpeed)
 	{
 		yield return new WaitForSeconds(_delay);
-		GameObject.Find("background").GetComponent<moveblock>().speedMultiplyer = _defaultSpeed;
+		if (--activeSlows == 0) GameObject.Find("background").GetComponent<moveblock>().speedMultiplyer = _defaultSpeed;
 	}
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -25,8 +26,19 @@ public class BonusTests
         move.speedMultiplyer = 1.3f;
         Harness.Do("click Slow");
         Assert.Equal(0.6f, move.speedMultiplyer);
-        Harness.Do("wait 10");
+        Harness.Play(5);
+        Harness.Do("click " + PlaceBonusBlock("Slow"));
+        Harness.Play(5.2f);
+        Assert.Equal(0.6f, move.speedMultiplyer);
+        Harness.Do("wait 5.5");
         Assert.Equal(1.3f, move.speedMultiplyer);
+    }
+
+    /// <summary>Puts a bonus block just ahead of the robot, in the free band above its path, named as BallTriggersOne names it; returns the name.</summary>
+    static string PlaceBonusBlock(string bonus)
+    {
+        var block = (GameObject)Object.Instantiate(Resources.Load("Bonuses/" + bonus), new Vector3(Harness.Robot.transform.position.x + 3, -0.45f, 0), Quaternion.identity);
+        return block.name = bonus;
     }
 
     static void Collect(string bonus)
@@ -58,6 +70,9 @@ public class BonusTests
         Harness.Do("click BonusActivation", "wait 0.1");
         Assert.True(first == null);
         Assert.Equal(0.3f, GameObject.Find("background").GetComponent<moveblock>().speedMultiplyer);
+        Harness.Do("wait 0.2");
+        Harness.Do("click " + PlaceBonusBlock("Bomb"), "click BonusActivation");
+        Assert.Equal(2, Engine.All.Count(g => g.name == "BonusBomb(Clone)"));
         Harness.Do("wait 1.7");
         Assert.Equal(1f, GameObject.Find("background").GetComponent<moveblock>().speedMultiplyer);
     }
