@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// money and moneyMultiplyer are static, so every instance shares them and they keep their values
-/// when scenes load.
+/// money and moneyMultiplyer are static, so every instance shares them; money keeps its value when
+/// scenes load, and Start puts moneyMultiplyer back to 1, as a doubling ends with its scene.
 /// </summary>
 public class CoinsGameController : MonoBehaviour {
    private Vector3 nextCoinPosition;
@@ -15,8 +15,10 @@ public class CoinsGameController : MonoBehaviour {
 
    private List<GameObject> list_coins = new List<GameObject>();
    private List<GameObject> list_coins_toLerp = new List<GameObject>();
+   private int activeCoinsX2;
 
 	void Start () {
+      moneyMultiplyer = 1;
       // On the level table no coins spawn and the balance is not loaded.
       if(Menu.menu_status!="LvlTable"){
       goCoin=Resources.Load("Coin") as GameObject;
@@ -82,12 +84,14 @@ public class CoinsGameController : MonoBehaviour {
    }
 
     /// <summary>
-    /// The doubling lasts as many seconds as PlayerPrefs "CoinsX2" holds. A missing key reads as 0.
+    /// The doubling lasts as many seconds as PlayerPrefs "CoinsX2" holds, counted from the last
+    /// pickup. A missing key reads as 0.
     /// </summary>
     public IEnumerator DelayActivate2XCoins(){
      moneyMultiplyer=2;
+     activeCoinsX2++;
      yield return new WaitForSeconds(PlayerPrefs.GetInt("CoinsX2"));
-     moneyMultiplyer=1;
+     if(--activeCoinsX2==0) moneyMultiplyer=1;
      yield return null;
    }
 

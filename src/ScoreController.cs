@@ -5,6 +5,7 @@ public class ScoreController : MonoBehaviour {
 
 	public static float score;
 	public float scoreMultiplyer=1;
+	int activeScoreX2;
 	// Use this for initialization
 	void Start () {
 		score = 0;
@@ -25,9 +26,10 @@ public class ScoreController : MonoBehaviour {
 
 	public IEnumerator DelayScoreX2(){
 		scoreMultiplyer=2;
-		// Doubling lasts ScoreX2 seconds.
+		activeScoreX2++;
+		// Doubling lasts ScoreX2 seconds from the last pickup.
 		yield return new WaitForSeconds(PlayerPrefs.GetInt("ScoreX2"));
-		scoreMultiplyer=1;
+		if(--activeScoreX2==0) scoreMultiplyer=1;
 	}
 
 	public static int  BestScore(){

@@ -19,6 +19,19 @@ public class BonusTests
     }
 
     [Fact]
+    public void CoinsDoublingRunsToTheLastPickupAndEndsWithTheRun()
+    {
+        Harness.FreeRun(("CoinsX2", 4), ("CoinsX2_level", 2));
+        Harness.Do("click CoinsX2");
+        Harness.Play(2);
+        Harness.Do("click " + PlaceBonusBlock("CoinsX2"));
+        Harness.Play(2.5f);
+        Assert.Equal(2, CoinsGameController.moneyMultiplyer);
+        Harness.Do("key Escape", "click Restart", "wait 1.1");
+        Assert.Equal(1, CoinsGameController.moneyMultiplyer);
+    }
+
+    [Fact]
     public void SlowKeepsAFloorOfPointSixAndRestores()
     {
         Harness.FreeRun(("Slow", 1), ("Slow_level", 1));
