@@ -69,7 +69,7 @@ public class ShopCirclesController : MonoBehaviour {
     /// The number of levels comes from the value table's length, not the price table's. With six
     /// entries the max level is 5, so the trailing price entry is never read.
     /// </summary>
-    int[] listValue_ScoreX2   = new int [] { 0, 50,  12,  16,   19,   25     };                                      
+    int[] listValue_ScoreX2   = new int [] { 0, 9,   12,  16,   19,   25     };                                      
 
     int[] listPrice_CoinsX2   = new int [] { 0, 50, 200, 500, 1000, 1500, 6 };
     int[] listValue_CoinsX2   = new int [] { 0, 9,   12,  16,  19,   25     };

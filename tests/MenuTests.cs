@@ -114,6 +114,17 @@ public class MenuTests
         Assert.Null(Harness.Find("ConfirmTable"));
     }
 
+    [Fact]
+    public void SkillsShopFirstScoreX2LevelStoresTheFewestSeconds()
+    {
+        Harness.GiftTaken = true;
+        Harness.Start(("money", 50));
+        Harness.Do("click Shope", "click Skills", "swipe right", "wait 0.6", "swipe right", "wait 0.6");
+        Assert.Contains("\"Score x2 / Price: 200\"", Harness.Do("click ButtonBuyBonus", "click ConfirmButtonYES", "wait 0.6"));
+        Assert.Equal(9, PlayerPrefs.GetInt("ScoreX2"));
+        Assert.Equal(0, PlayerPrefs.GetInt("money"));
+    }
+
     [Theory]
     [InlineData("Shield", 5, "Max level!", 0)]
     [InlineData("Slow", 0, "Price: 50", 1)]
