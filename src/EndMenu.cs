@@ -180,11 +180,11 @@ public class EndMenu : MonoBehaviour
                 else if (hit.collider.name == "Rating")
                 {
                     PlayGamesPlatform.Activate();
-                    // Authentication result is ignored; the leaderboard UI opens from the score
-                    // report callback.
-                    Social.localUser.Authenticate((bool success) => { });
+                    // The score is reported once sign-in has answered; the leaderboard UI opens from
+                    // the score report callback.
+                    Social.localUser.Authenticate((bool signedIn) => {
                     Social.ReportScore(ScoreController.BestScore(), "LEADERBOARD_ID", (bool success) =>
-                    { PlayGamesPlatform.Instance.ShowLeaderboardUI("LEADERBOARD_ID"); });
+                    { PlayGamesPlatform.Instance.ShowLeaderboardUI("LEADERBOARD_ID"); }); });
                 }
             }
         }

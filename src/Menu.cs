@@ -274,12 +274,12 @@ public class Menu : MonoBehaviour
                             // below.
                             GooglePlayGames.PlayGamesPlatform.Activate();
 
-                            Social.localUser.Authenticate((bool success) => {
-                            });
+                            Social.localUser.Authenticate((bool signedIn) => {
 
                               Social.ReportScore(ScoreController.BestScore(), "YOUR_LEADERBOARD_ID", (bool success) => {
                                 GooglePlayGames.PlayGamesPlatform.Instance.ShowLeaderboardUI("YOUR_LEADERBOARD_ID");
                                 });
+                            });
 
 						}else if (hit.collider.name == "volume") {
                             SoundController.SwitchOnOffSound();

@@ -1,5 +1,6 @@
-// Stand-in for the Google Play Games plugin: sign-in answers through its callback, scores are kept
-// per leaderboard id in memory, and the leaderboard "UI" prints the board.
+// Stand-in for the Google Play Games plugin: sign-in answers through its callback on the next frame,
+// as on a device, scores are kept per leaderboard id in memory, and the leaderboard "UI" prints the
+// board.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,8 +23,7 @@ namespace GooglePlayGames
         public bool authenticated;
         public void Authenticate(Action<bool> callback)
         {
-            authenticated = true;
-            callback(true);
+            Engine.NextFrame(() => { authenticated = true; callback(true); });
         }
     }
 

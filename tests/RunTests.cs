@@ -124,6 +124,8 @@ public class RunTests
         Assert.Contains("\"Best score: 6 / Score: 6\"", status);
         Assert.Equal(6, PlayerPrefs.GetInt("score"));
         Assert.True(GameObject.Find("AdmobVNTISObject").GetComponent<AdmobVNTIS>().bannerShown);
+        Harness.Do("click Rating");
+        Assert.Equal(new long[] { 6 }, GooglePlayGames.PlayGamesPlatform.Instance.store.boards["LEADERBOARD_ID"]);
         Harness.Do("click Restart", "wait 1.1");
         Assert.True(Harness.Robot != null && !moveblock.dead);
         Assert.Contains("[restartLvl]", Harness.Do("wait 4.5"));

@@ -37,6 +37,7 @@ namespace UnityEngine
         static readonly HashSet<GameObject> keptOnLoad = new HashSet<GameObject>();
         static readonly List<MonoBehaviour> toStart = new List<MonoBehaviour>();
         static string pendingScene;
+        static readonly List<Action> answers = new List<Action>();
         static bool quiet;
 
         /// <summary>The fixed step of one frame, in seconds.</summary>
@@ -80,7 +81,7 @@ namespace UnityEngine
         public static void Reset()
         {
             objects.Clear(); coroutines.Clear(); pendingDestroy.Clear(); keptOnLoad.Clear(); toStart.Clear();
-            pendingScene = null; quitRequested = false; frame = 0; errors.Clear();
+            pendingScene = null; quitRequested = false; frame = 0; errors.Clear(); answers.Clear();
             Time.Reset(); Input.Clear(); GUI.drawn.Clear(); Resources.Clear(); Physics2D.Clear();
             Application.loadedLevelName = null;
         }
@@ -227,6 +228,11 @@ namespace UnityEngine
         {
             frame++;
             Time.Advance(Step);
+            foreach (var answer in answers.ToArray())
+            {
+                answers.Remove(answer);
+                try { answer(); } catch (Exception ex) { Report(ex); }
+            }
             ProcessStarts();
             Input.DispatchMouse();
             Physics2D.Simulate(Time.deltaTime);
@@ -248,6 +254,9 @@ namespace UnityEngine
                 LoadScene(s);
             }
         }
+
+        /// <summary>An outside service's callback: it runs at the start of the next frame, as a plugin's answer arrives.</summary>
+        internal static void NextFrame(Action answer) { answers.Add(answer); }
 
         public static void Run(float seconds)
         {
