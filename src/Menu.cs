@@ -419,6 +419,9 @@ public class Menu : MonoBehaviour
 								// The container goes back to the origin, so the slot x values set
 								// in ShopeStart are world positions.
 								ShopeGoRobots.transform.position = new Vector3 (0f, 0f, 0f);
+								foreach (GameObject robot in temp_Robots) {
+									Destroy (robot);
+								}
                                 ShopeStart();
 			
 								Shop_state = 1;
@@ -607,7 +610,7 @@ public class Menu : MonoBehaviour
 
 	void LeftShope()
 	{
-		PosX = temp_Robots[4].transform.localPosition.x;
+		PosX = temp_Robots[4].transform.position.x;
 		float posX = PosX + 3.25f;
 		Destroy(temp_Robots[0]);
 		temp_Robots[0] = temp_Robots[1];
@@ -644,7 +647,7 @@ public class Menu : MonoBehaviour
 
 	void RightShope()
 	{
-		PosX = temp_Robots[0].transform.localPosition.x;
+		PosX = temp_Robots[0].transform.position.x;
 		float posX = PosX - 3.25f;
 		Destroy(temp_Robots[4]);
 		temp_Robots[4] = temp_Robots[3];

@@ -95,6 +95,19 @@ public class MenuTests
     }
 
     [Fact]
+    public void RobotCarouselKeepsItsSpacingAndOneSetOfRobots()
+    {
+        Harness.GiftTaken = true;
+        Harness.Start();
+        Harness.Do("click Shope", "swipe left", "wait 2", "swipe left", "wait 2");
+        var carousel = Harness.Find("ShopeGoRobots").transform;
+        var xs = carousel.Cast<Transform>().Select(t => t.localPosition.x).OrderBy(x => x).ToArray();
+        Assert.All(xs.Skip(1).Zip(xs, (right, left) => right - left), gap => Assert.Equal(3.25f, gap, 3));
+        Harness.Do("click Robots");
+        Assert.Equal(5, carousel.childCount);
+    }
+
+    [Fact]
     public void SkillsShopBuysAndUpgradesWithCoins()
     {
         Harness.GiftTaken = true;
