@@ -21,7 +21,7 @@ public class BonusLaserPost : MonoBehaviour {
 	}
     void OnTriggerEnter2D(Collider2D coll){
          if(coll.gameObject.tag=="slider" || coll.gameObject.tag=="slider1" || coll.gameObject.tag=="slider2" || coll.gameObject.tag=="slider3"){
-            var go = (GameObject)Instantiate(Resources.Load(StaticParams.list_SimplePlocks[Random.Range(0,StaticParams.list_SimplePlocks.Length-1)]),coll.transform.position,Quaternion.identity);
+            var go = (GameObject)Instantiate(Resources.Load(StaticParams.list_SimplePlocks[Random.Range(0,StaticParams.list_SimplePlocks.Length)]),coll.transform.position,Quaternion.identity);
             go.transform.parent = coll.gameObject.transform.parent;
             // Below y = -2, a flow1, flow2 or flow3 prefab is also placed at y = -2.8, since the
             // integer Random.Range excludes 4.

@@ -52,14 +52,14 @@ public class DefineAvailableBonuses : MonoBehaviour {
         if (list_availBonuses.Count == 0)
         {
             // esli bonusov net, vozvrashhaem sluchajnyj prostoj blok
-            return (Resources.Load(StaticParams.list_SimplePlocks[Random.Range(0, StaticParams.list_SimplePlocks.Length - 1)]) as GameObject);
+            return (Resources.Load(StaticParams.list_SimplePlocks[Random.Range(0, StaticParams.list_SimplePlocks.Length)]) as GameObject);
         }
 
         switch(list_availBonuses.Count)
         {
             // Never reached, since the empty list already returned above.
             case 0:
-                return (Resources.Load(StaticParams.list_SimplePlocks[Random.Range(0, StaticParams.list_SimplePlocks.Length - 1)]) as GameObject);
+                return (Resources.Load(StaticParams.list_SimplePlocks[Random.Range(0, StaticParams.list_SimplePlocks.Length)]) as GameObject);
             case 1: 
                 if ( (callCounter==1) || (callCounter % 4== 0) )
                 {
@@ -67,7 +67,7 @@ public class DefineAvailableBonuses : MonoBehaviour {
                 }
                 else
                 {
-                    return (Resources.Load(StaticParams.list_SimplePlocks[Random.Range(0, StaticParams.list_SimplePlocks.Length - 1)]) as GameObject);
+                    return (Resources.Load(StaticParams.list_SimplePlocks[Random.Range(0, StaticParams.list_SimplePlocks.Length)]) as GameObject);
                 }
             case 2:
                 if ((callCounter == 1) || (callCounter % 3 == 0))
@@ -76,7 +76,7 @@ public class DefineAvailableBonuses : MonoBehaviour {
                 }
                 else
                 {
-                    return (Resources.Load(StaticParams.list_SimplePlocks[Random.Range(0, StaticParams.list_SimplePlocks.Length - 1)]) as GameObject);
+                    return (Resources.Load(StaticParams.list_SimplePlocks[Random.Range(0, StaticParams.list_SimplePlocks.Length)]) as GameObject);
                 }
             case 3:
                 if ((callCounter == 1) || (callCounter % 2 == 0))
@@ -85,7 +85,7 @@ public class DefineAvailableBonuses : MonoBehaviour {
                 }
                 else
                 {
-                    return (Resources.Load(StaticParams.list_SimplePlocks[Random.Range(0, StaticParams.list_SimplePlocks.Length - 1)]) as GameObject);
+                    return (Resources.Load(StaticParams.list_SimplePlocks[Random.Range(0, StaticParams.list_SimplePlocks.Length)]) as GameObject);
                 }
             default:
                 return list_availBonuses[Random.RandomRange(0, list_availBonuses.Count)];

@@ -69,7 +69,7 @@ public class StaticParams : MonoBehaviour {
 
 			default: 
 				rangeMin = 0;
-				rangeMax = list_AllTracksInfiniteRun.Count - 1;
+				rangeMax = list_AllTracksInfiniteRun.Count;
 				break;
 		}
 

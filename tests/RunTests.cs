@@ -13,8 +13,8 @@ public class RunTests
         Harness.FreeRun(("RobotStyle", 2));
         Assert.Equal("robot2(Clone)", Harness.Robot.name);
         Assert.Equal(new[] { 9.5f, 27.5f, 45.5f, 63.5f, 81.5f }, Engine.All.Where(g => g.GetComponent<DeletInstanCube>() != null).Select(g => g.transform.position.x));
-        Assert.Equal(1, Count("Up1") + Count("Up2") + Count("Up3"));
-        Assert.Equal(15, Count("0") + Count("Up1") + Count("Up2") + Count("Up3"));
+        Assert.Equal(1, Count("Up1") + Count("Up2") + Count("Up3") + Count("Up4"));
+        Assert.Equal(15, Count("0") + Count("Up1") + Count("Up2") + Count("Up3") + Count("Up4"));
         float x = Harness.Robot.transform.position.x;
         Harness.Play(17);
         Assert.True(Harness.Robot.transform.position.x > x + 80);
@@ -24,6 +24,14 @@ public class RunTests
         Assert.Contains(Engine.All, g => g.transform.position.x > 150 && g.GetComponent<DeletInstanCube>() != null);
         Assert.Contains(Engine.All, g => g.name == "Coin(Clone)" && g.transform.position.x > Harness.Robot.transform.position.x);
         Assert.False(moveblock.dead);
+    }
+
+    [Fact]
+    public void WithoutBonusesEverySimpleBlockKindIsPlaced()
+    {
+        Harness.Start();
+        var kinds = Enumerable.Range(0, 60).Select(i => DefineAvailableBonuses.GetRandomBonus().name).Distinct().OrderBy(n => n);
+        Assert.Equal(new[] { "Up1", "Up2", "Up3", "Up4" }, kinds);
     }
 
     [Fact]
