@@ -115,7 +115,7 @@ public class Controller : MonoBehaviour
                 isClick2 = false;
                 goTouchPoint2.transform.position = new Vector3(0, 0, 10);
 
-                if (Click && isTutorialAllowClicks)
+                if (click2 && isTutorialAllowClicks)
                 {
                     contActionsDone++;
                 }
