@@ -103,8 +103,9 @@ public class ShopCirclesController : MonoBehaviour {
 
         for (int i = 0; i < list_Bonuses.Count; i++)
         {
-           // This runs before GetNextPrice has set isActiveBonus, so every icon here takes the
-           // false branch of RefreshLevelIcon.
+           // GetNextPrice sets isActiveBonus for this item, so levelled items get their level icon.
+           nameActiveBonus = list_Bonuses [i].name;
+           GetNextPrice ();
            RefreshLevelIcon(list_Bonuses[i], PlayerPrefs.GetInt(list_Bonuses [i].name + "_level"));  
         }
         
@@ -291,11 +292,11 @@ public class ShopCirclesController : MonoBehaviour {
                             // swipe blocks further swipes for 0.5 s so the lerp can settle.
                             StartCoroutine (ResetSwipe (0.5f));
 
-                            isDirectionRight = false;
                             if (swipe)
                             {
                                 ResortLeft ();
                             }
+                            isDirectionRight = false;
 
                             OnePos = 0;
                         }
@@ -314,11 +315,11 @@ public class ShopCirclesController : MonoBehaviour {
                             swipe = true;
                             StartCoroutine (ResetSwipe (0.5f));
 
-                            isDirectionRight = true;
                             if (swipe)
                             {
                                 ResortRight ();
                             }
+                            isDirectionRight = true;
                        
                             OnePos = 0;
                             onePosView = 0;
@@ -545,48 +546,44 @@ public class ShopCirclesController : MonoBehaviour {
         switch (nameActiveBonus)
         {
             case "ScoreX2":
+                isActiveBonus = true;
                 if (curLevel < listValue_ScoreX2.Length - 1)
                 {
                     valueToAddPlaeyrPrefs = listValue_ScoreX2 [curLevel + 1];
                     maxPossibleUpgradeCurBonus = (listValue_ScoreX2.Length - 1).ToString(); 
 
-                    isActiveBonus = true;
-                    
                     return listPrice_ScoreX2 [curLevel + 1];    
                 }
                 else return -2;
 
             case "CoinsX2":
+                isActiveBonus = true;
                 if (curLevel < listValue_CoinsX2.Length - 1)
                 {
                     valueToAddPlaeyrPrefs = listValue_CoinsX2 [curLevel + 1];
                     maxPossibleUpgradeCurBonus = (listValue_CoinsX2.Length - 1).ToString(); 
 
-                    isActiveBonus = true;
-                    
                     return listPrice_CoinsX2 [curLevel + 1];    
                 }
                 else return -2;               
 
            case "Shield":
+                isActiveBonus = true;
                 if (curLevel < listValue_Shield.Length - 1)
                 {
                     valueToAddPlaeyrPrefs = listValue_Shield [curLevel + 1];
                     maxPossibleUpgradeCurBonus = (listValue_Shield.Length - 1).ToString(); 
-
-                    isActiveBonus = true;
 
                     return listPrice_Shield [curLevel + 1];    
                 }
                 else return -2;              
             
            case "Slow":
+                isActiveBonus = true;
                 if (curLevel < listValue_Slow.Length - 1)
                 {
                     valueToAddPlaeyrPrefs = listValue_Slow [curLevel + 1];
                     maxPossibleUpgradeCurBonus = (listValue_Slow.Length - 1).ToString(); 
-
-                    isActiveBonus = true;
 
                     return listPrice_Slow [curLevel + 1];    
                 }
