@@ -29,7 +29,7 @@ public class BallTriggers : MonoBehaviour {
 	/// Animators for bushes, hills and clouds, in that order; the death handlers stop or slow them
 	/// by index.
 	/// </summary>
-	public static Animator[] empty = new Animator[3];
+	public static Animator[] backgroundLayers = new Animator[3];
 
 	// Use this for initialization
 	void Start () {
@@ -45,9 +45,9 @@ public class BallTriggers : MonoBehaviour {
 			controller = GameObject.Find ("Controller");
 			CamPos = GameObject.Find ("Main Camera");
 			counts = 0;
-			empty [0] = GameObject.Find ("bushes").GetComponent<Animator> ();
-			empty [1] = GameObject.Find ("hills").GetComponent<Animator> ();
-			empty [2] = GameObject.Find ("clouds").GetComponent<Animator> ();
+			backgroundLayers [0] = GameObject.Find ("bushes").GetComponent<Animator> ();
+			backgroundLayers [1] = GameObject.Find ("hills").GetComponent<Animator> ();
+			backgroundLayers [2] = GameObject.Find ("clouds").GetComponent<Animator> ();
 		}
 	}
 	void OnTriggerEnter2D(Collider2D other){
@@ -65,9 +65,9 @@ public class BallTriggers : MonoBehaviour {
 		else if (other.tag == "kill1") {
 			controller.SetActive (false);
 			moveblock.dead = true;
-			empty [2].speed = 0.3f;
-			empty [0].enabled = false;
-			empty [1].enabled = false;
+			backgroundLayers [2].speed = 0.3f;
+			backgroundLayers [0].enabled = false;
+			backgroundLayers [1].enabled = false;
 			this.gameObject.GetComponent<Rigidbody2D> ().gravityScale = 8;
 			animRobot.SetBool ("Dead2", true);
 			moveblock.startmove = false;
@@ -76,9 +76,9 @@ public class BallTriggers : MonoBehaviour {
 		else if (other.tag == "lightningkill") {
 			controller.SetActive (false);
 			moveblock.dead = true;
-			empty [2].speed = 0.3f;
-			empty [0].enabled = false;
-			empty [1].enabled = false;
+			backgroundLayers [2].speed = 0.3f;
+			backgroundLayers [0].enabled = false;
+			backgroundLayers [1].enabled = false;
 			animRobot.SetBool ("Dead3", true);
 			moveblock.startmove = false;
 			EndMenuS.SetActive (true);
@@ -120,7 +120,7 @@ public class BallTriggers : MonoBehaviour {
 			CamPos.GetComponent<Animator> ().Play ("cameramain");
 			Instantiate (end, new Vector2 (other.gameObject.transform.position.x + 18, -2.035f), Quaternion.identity);
 			// The end menu appears after 2.5 s, leaving time for the camera animation.
-			StartCoroutine (Carutine (2.5f));
+			StartCoroutine (ShowEndMenuAfter (2.5f));
 
 		} else if (other.tag == "Finish1") {
 			Instantiate (end, new Vector2 (other.gameObject.transform.position.x + 18, -2.035f), Quaternion.identity);
@@ -169,7 +169,7 @@ public class BallTriggers : MonoBehaviour {
 
 	}
 
-	IEnumerator Carutine(float waitTime) { yield return new WaitForSeconds(waitTime); EndMenuS.SetActive(true); }
+	IEnumerator ShowEndMenuAfter(float waitTime) { yield return new WaitForSeconds(waitTime); EndMenuS.SetActive(true); }
 
 	/// <summary>
 	/// Any solid collision kills the robot, but only the first one, because the dead flag blocks
@@ -179,9 +179,9 @@ public class BallTriggers : MonoBehaviour {
 		if (!moveblock.dead) {
 			controller.SetActive (false);
 			moveblock.dead = true;
-			empty [2].speed = 0.3f;
-			empty [0].enabled = false;
-			empty [1].enabled = false;
+			backgroundLayers [2].speed = 0.3f;
+			backgroundLayers [0].enabled = false;
+			backgroundLayers [1].enabled = false;
 			moveblock.startmove = false;
 			animRobot.SetBool ("Dead1", true);
 			EndMenuS.SetActive (true);

@@ -358,7 +358,7 @@ public class Controller : MonoBehaviour
             // Only one pusher is remembered; a second pusher tapped within 0.1 s replaces it
             // before the coroutine reads it.
             temp_pusher = trigg.gameObject;
-            StartCoroutine(Carutine(0.1f));
+            StartCoroutine(ResolvePusher(0.1f));
         }
         else if (trigg.tag == "Boom" && !Click && _isFirstTouch || trigg.tag == "Boom" && !click2 && !_isFirstTouch)
         {
@@ -534,7 +534,7 @@ public class Controller : MonoBehaviour
     /// away is treated as 2. The chosen animation plays, and the pusher is destroyed 0.8 s later in
     /// every case.
     /// </summary>
-    IEnumerator Carutine(float waitTime)
+    IEnumerator ResolvePusher(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
         int left = temp_pusher.gameObject.GetComponent<Pusher>().left;

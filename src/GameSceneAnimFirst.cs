@@ -4,7 +4,7 @@ public class GameSceneAnimFirst : MonoBehaviour {
 
     public static GameObject Rob;
     public static GameObject bg;
-    public static Animator[] empty = new Animator[3];
+    public static Animator[] backgroundLayers = new Animator[3];
 
     public GameObject[] Robots;
 
@@ -41,13 +41,13 @@ public class GameSceneAnimFirst : MonoBehaviour {
         bg = GameObject.Find("background");
 
         // Index order matters: 0 bushes, 1 hills, 2 clouds; only clouds drift before play starts.
-        empty[0] = GameObject.Find("bushes").GetComponent<Animator>();
-        empty[1] = GameObject.Find("hills").GetComponent<Animator>();
-        empty[2] = GameObject.Find("clouds").GetComponent<Animator>();
+        backgroundLayers[0] = GameObject.Find("bushes").GetComponent<Animator>();
+        backgroundLayers[1] = GameObject.Find("hills").GetComponent<Animator>();
+        backgroundLayers[2] = GameObject.Find("clouds").GetComponent<Animator>();
 
-        empty[2].speed = 0.3f;
-        empty[0].speed = 0f;
-        empty[1].speed = 0f;
+        backgroundLayers[2].speed = 0.3f;
+        backgroundLayers[0].speed = 0f;
+        backgroundLayers[1].speed = 0f;
     }
 
     /// <summary>
@@ -56,9 +56,9 @@ public class GameSceneAnimFirst : MonoBehaviour {
     void StartPlay()
     {
         Rob.transform.parent = bg.transform;
-        empty[2].speed = 1;
-        empty[0].speed = 1;
-        empty[1].speed = 0.5f;
+        backgroundLayers[2].speed = 1;
+        backgroundLayers[0].speed = 1;
+        backgroundLayers[1].speed = 0.5f;
         moveblock.startmove = true;
     }
 
@@ -80,9 +80,9 @@ public class GameSceneAnimFirst : MonoBehaviour {
         }
 
         BallTriggers.controller.SetActive(false);
-        empty[2].speed = 0.3f;
-        empty[0].speed = 0;
-        empty[1].speed = 0;
+        backgroundLayers[2].speed = 0.3f;
+        backgroundLayers[0].speed = 0;
+        backgroundLayers[1].speed = 0;
         // Saves the robot's speed before pausing so EndTutorial can restore it; RobotAnim must be
         // set elsewhere first.
         speedRob = RobotAnim.speed;
@@ -96,9 +96,9 @@ public class GameSceneAnimFirst : MonoBehaviour {
     public static void EndTutorial()
     {
         BallTriggers.controller.SetActive(true);
-        empty[2].speed = 1;
-        empty[0].speed = 1;
-        empty[1].speed = 0.5f;
+        backgroundLayers[2].speed = 1;
+        backgroundLayers[0].speed = 1;
+        backgroundLayers[1].speed = 0.5f;
         RobotAnim.speed = speedRob;
         moveblock.startmove = true;
     }

@@ -374,7 +374,7 @@ public class Menu : MonoBehaviour
 						}
 					} else{
 
-							// The swipe flag blocks another page turn until Carutine clears it 0.5
+							// The swipe flag blocks another page turn until EndSwipeLock clears it 0.5
 							// s later.
 							if (Camera.main.ScreenToWorldPoint (Input.mousePosition).x < OnePos.x && !swipe) {
 								if (Mathf.Abs(onePosView - Camera.main.ScreenToViewportPoint(Input.mousePosition).x)>0.05f){
@@ -839,7 +839,7 @@ public class Menu : MonoBehaviour
 
 			}
             Packs++;
-			StartCoroutine(Carutine(0.5f));           
+			StartCoroutine(EndSwipeLock(0.5f));           
 		}
 	}
 
@@ -895,7 +895,7 @@ public class Menu : MonoBehaviour
                 }
 			}
 			
-			StartCoroutine(Carutine(0.5f));
+			StartCoroutine(EndSwipeLock(0.5f));
 			Packs--;     
 		}
 	}
@@ -903,7 +903,7 @@ public class Menu : MonoBehaviour
 	/// <summary>
 	/// Ends the swipe lock after waitTime.
 	/// </summary>
-	IEnumerator Carutine(float waitTime)
+	IEnumerator EndSwipeLock(float waitTime)
 	{
 
 		yield return new WaitForSeconds(waitTime);

@@ -6,7 +6,7 @@ public class PauseController : MonoBehaviour {
 	bool Check_play;
 
 	/// <summary>
-	/// Pausing stops blocks, hides the controller and slows empty[2] to 0.3 while stopping the
+	/// Pausing stops blocks, hides the controller and slows backgroundLayers[2] to 0.3 while stopping the
 	/// other two.
 	/// </summary>
 	void OnEnable(){
@@ -14,9 +14,9 @@ public class PauseController : MonoBehaviour {
 		fakePlayer.animRobot.SetBool ("Dead2", true);
 		moveblock.startmove = false;
 		goController.SetActive(false);
-		BallTriggers.empty [2].speed = 0.3f;
-		BallTriggers.empty [0].speed = 0f;
-		BallTriggers.empty [1].speed = 0f;
+		BallTriggers.backgroundLayers [2].speed = 0.3f;
+		BallTriggers.backgroundLayers [0].speed = 0f;
+		BallTriggers.backgroundLayers [1].speed = 0f;
 	}
 	
 	void Update () {
@@ -36,9 +36,9 @@ public class PauseController : MonoBehaviour {
 					fakePlayer.animRobot.SetBool ("Dead2", false);
 					moveblock.startmove = true;
 					goController.SetActive(true);
-					BallTriggers.empty [2].speed = 1f;
-					BallTriggers.empty [0].speed = 1f;
-					BallTriggers.empty [1].speed = 1f;
+					BallTriggers.backgroundLayers [2].speed = 1f;
+					BallTriggers.backgroundLayers [0].speed = 1f;
+					BallTriggers.backgroundLayers [1].speed = 1f;
 				}
 			}
 		}
