@@ -247,12 +247,12 @@ public class Controller : MonoBehaviour
             Instantiate(effect, new Vector2(trigg.gameObject.transform.position.x, trigg.gameObject.transform.position.y), Quaternion.identity);
 
 
-            GameObject goBulk = (GameObject)Instantiate(
+            GameObject goBonus = (GameObject)Instantiate(
                     (Resources.Load("Bonuses/" + trigg.name + "_bonus") as GameObject),
                     new Vector2(trigg.gameObject.transform.position.x, trigg.gameObject.transform.position.y), Quaternion.identity
                     );
 
-            goPlayerRobot.GetComponent<TakeBonusController>().TakeBonus(goBulk);
+            goPlayerRobot.GetComponent<TakeBonusController>().TakeBonus(goBonus);
 
             Destroy(trigg.gameObject);
             Click = true;

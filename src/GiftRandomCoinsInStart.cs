@@ -70,11 +70,11 @@ public class GiftRandomCoinsInStart : MonoBehaviour {
 
         int k = dt.DayOfYear;
 		// The key is the day of the year, so the same date next year reuses the old count.
-		int date = PlayerPrefs.GetInt (k.ToString ());
+		int timesShownToday = PlayerPrefs.GetInt (k.ToString ());
 
 		// Counts 0 to 8 choose their own range and higher counts reuse index 8; both arrays need
 		// nine entries.
-		switch(date)
+		switch(timesShownToday)
 		{
 		case 0:
 			// Integer Random.Range excludes the max, so min 10, max 20 gives 10 to 19.

@@ -776,14 +776,14 @@ public class Menu : MonoBehaviour
 			ArrowL.SetActive(false);
 			ArrowR.SetActive(false);
 			// Star total needed to open the next pack: 28 from pack 0, 84 from pack 2.
-			int w = (Packs + 1) * 28;
+			int starsForNextPack = (Packs + 1) * 28;
 			swipe = true;
 
 			// Unlocking happens on the swipe itself. Reaching the threshold while standing on the
 			// last unlocked pack raises LvlPacks by one and NexPack by 28.
 			if (PlayerPrefs.GetInt("LvlPacks") == Packs)
 			{
-				if (PlayerPrefs.GetInt("MaxStar") >= w)
+				if (PlayerPrefs.GetInt("MaxStar") >= starsForNextPack)
 				{
 
 					GameObject.FindWithTag("ButtonLvl").GetComponent<Animator>().Play("ButtonLvlSwipeLeft");
@@ -821,7 +821,7 @@ public class Menu : MonoBehaviour
 			else if (PlayerPrefs.GetInt("LvlPacks") < Packs)
 			{
 
-				if (PlayerPrefs.GetInt("MaxStar") >= w)
+				if (PlayerPrefs.GetInt("MaxStar") >= starsForNextPack)
 				{
 					GameObject.FindWithTag("UnlockLvl").GetComponent<Animator>().Play("unlockleft");
 					Destroy(GameObject.FindWithTag("UnlockLvl"), 0.4f);

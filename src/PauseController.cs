@@ -10,8 +10,8 @@ public class PauseController : MonoBehaviour {
 	/// other two.
 	/// </summary>
 	void OnEnable(){
-		BallTriggers fakePlayer = GameObject.FindGameObjectWithTag ("Player").GetComponent <BallTriggers>();
-		fakePlayer.animRobot.SetBool ("Dead2", true);
+		BallTriggers playerBallTriggers = GameObject.FindGameObjectWithTag ("Player").GetComponent <BallTriggers>();
+		playerBallTriggers.animRobot.SetBool ("Dead2", true);
 		moveblock.startmove = false;
 		goController.SetActive(false);
 		BallTriggers.backgroundLayers [2].speed = 0.3f;
@@ -32,8 +32,8 @@ public class PauseController : MonoBehaviour {
 				}else if(raycast.collider.name == "Next"){
 					// Next undoes every change OnEnable makes; keep the two in step.
 					gameObject.GetComponent<Animator>().Play("pauseEnd");
-					BallTriggers fakePlayer = GameObject.FindGameObjectWithTag ("Player").GetComponent <BallTriggers>();
-					fakePlayer.animRobot.SetBool ("Dead2", false);
+					BallTriggers playerBallTriggers = GameObject.FindGameObjectWithTag ("Player").GetComponent <BallTriggers>();
+					playerBallTriggers.animRobot.SetBool ("Dead2", false);
 					moveblock.startmove = true;
 					goController.SetActive(true);
 					BallTriggers.backgroundLayers [2].speed = 1f;

@@ -31,19 +31,19 @@ public class Temp : MonoBehaviour {
 			 //Laser
 			GameObject goPlayer = GameObject.FindGameObjectWithTag("Player");
 
-			GameObject player = new GameObject();
-			player.transform.parent = goPlayer.transform;
+			GameObject laser = new GameObject();
+			laser.transform.parent = goPlayer.transform;
 
-			player.AddComponent<BoxCollider2D>();
-			player.GetComponent<BoxCollider2D>().size = new Vector2(0.1f, 0.1f);
-			player.GetComponent<BoxCollider2D>().isTrigger = true;
-			player.AddComponent<Rigidbody2D>();
-			player.GetComponent<Rigidbody2D>().gravityScale = 0;
-			player.transform.localPosition = Vector2.zero;
-			player.transform.localPosition = new Vector2(player.transform.localPosition.x + 5, player.transform.localPosition.y + 1);
-			player.name = "BonusLaser";
+			laser.AddComponent<BoxCollider2D>();
+			laser.GetComponent<BoxCollider2D>().size = new Vector2(0.1f, 0.1f);
+			laser.GetComponent<BoxCollider2D>().isTrigger = true;
+			laser.AddComponent<Rigidbody2D>();
+			laser.GetComponent<Rigidbody2D>().gravityScale = 0;
+			laser.transform.localPosition = Vector2.zero;
+			laser.transform.localPosition = new Vector2(laser.transform.localPosition.x + 5, laser.transform.localPosition.y + 1);
+			laser.name = "BonusLaser";
 
-			player.AddComponent<BonusLaser>();
+			laser.AddComponent<BonusLaser>();
 		}
 
 		if(Input.GetKeyDown(KeyCode.A)){
