@@ -66,7 +66,7 @@ public class BombController : MonoBehaviour {
 		// spawned where it stood.
 		foreach (var item in StaticParams.list_Tags) {
 			if (coll.gameObject.tag == item) {
-				GameObject go = Instantiate (effect, new Vector2 (coll.gameObject.transform.position.x, coll.gameObject.transform.position.y), Quaternion.identity) as GameObject;
+				Instantiate (effect, new Vector2 (coll.gameObject.transform.position.x, coll.gameObject.transform.position.y), Quaternion.identity);
 				Destroy (coll.gameObject);
 			}
 		}

@@ -125,9 +125,9 @@ public class BonusActivator : MonoBehaviour {
 						laser.AddComponent<BonusLaser>();
 						// The visual effect is attached to the player at offset (0.65, 1.3) so it
 						// moves with the player.
-						var effect=(GameObject)Instantiate(goSourceLaserEffect,target.transform.position,Quaternion.identity) as GameObject;
+						var effect=Instantiate(goSourceLaserEffect,target.transform.position,Quaternion.identity) as GameObject;
 						effect.transform.parent=target.transform;
-						effect.transform.localPosition=new Vector2(0.65f,1.3f);;
+						effect.transform.localPosition=new Vector2(0.65f,1.3f);
                         break;
 
          case "Shield":
