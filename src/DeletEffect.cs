@@ -3,7 +3,7 @@ using UnityEngine;
 public class DeletEffect : MonoBehaviour
 {
 	/// <summary>
-	/// Destroys this object; it has no caller here, which fits an animation event ending an effect.
+	/// Animation event at the end of an effect: destroys this object.
 	/// </summary>
 	public void Delet()
     {

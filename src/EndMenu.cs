@@ -214,8 +214,7 @@ public class EndMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// No caller here, so it is likely fired by an animation event; it shows the score button only
-    /// outside level mode.
+    /// Animation event of the EndButtons clips; it shows the score button only outside level mode.
     /// </summary>
     private void GuiStart()
     {

@@ -51,7 +51,7 @@ public class GameSceneAnimFirst : MonoBehaviour {
     }
 
     /// <summary>
-    /// Probably called from the "startplay" animation; it starts parallax and movement.
+    /// Animation event of the "startplay" clip; it starts parallax and movement.
     /// </summary>
     void StartPlay()
     {

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Hides the confirm panel and brings back the level text that the Buy click hid. Hide takes no
-/// arguments and is presumably called by the end animation.
+/// Hides the confirm panel and brings back the level text that the Buy click hid. Hide is the
+/// animation event at the end of ConfirmAnim_end.
 /// </summary>
 public class ShopCircles_HideConfirmTable : MonoBehaviour {
    

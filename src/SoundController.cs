@@ -60,7 +60,7 @@ public class SoundController : MonoBehaviour {
 	}
 
 	private void Update(){
-		// isFontMusicPlaying is only ever cleared here and is never read in the code shown.
+		// isFontMusicPlaying is only ever cleared here and is never read.
 		if (!audioSourceFont.isPlaying) {
 			isFontMusicPlaying = false;
 		}
