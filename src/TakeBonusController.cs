@@ -37,7 +37,7 @@ public class TakeBonusController : MonoBehaviour {
 	public void TakeBonus(GameObject coll)
 	{
 		
-		bool IsDemo = false;
+		bool isShownInHolder = false;
 		if (coll.tag == "Bonus")
 		{
 			string str = coll.name.Substring(0,coll.name.IndexOf("_"));
@@ -45,7 +45,7 @@ public class TakeBonusController : MonoBehaviour {
 			{
 					case "ScoreX2":
 					SoundController.Play(AuType.bonusScoreX2);
-					IsDemo = true;
+					isShownInHolder = true;
 					StartCoroutine (RemoveBonusFromLerp (coll.gameObject.transform, PlayerPrefs.GetInt("ScoreX2")));
 					GameObject.Find("Controller").GetComponent<ScoreController>().ActivateScoreX2();
 					break;
@@ -53,12 +53,12 @@ public class TakeBonusController : MonoBehaviour {
 				case "CoinsX2":
 					SoundController.Play(AuType.bonusCoinsX2);
 
-					IsDemo = true;
+					isShownInHolder = true;
 					StartCoroutine (RemoveBonusFromLerp (coll.gameObject.transform, PlayerPrefs.GetInt("CoinsX2")));
 					GameObject.Find("background").GetComponent<CoinsGameController>().Activate2XCoins();
 					break;
 				case "Slow":
-					IsDemo = true;
+					isShownInHolder = true;
 					SoundController.Play(AuType.bonusSlow);
 
 					int DelayTimeSlow = 0;
@@ -100,19 +100,19 @@ public class TakeBonusController : MonoBehaviour {
 					StartCoroutine(ReturnPlayerSpeed(DelayTimeSlow, speedBeforeSlow));
 					break;
 				case "FreezeTime":
-					IsDemo = false;
+					isShownInHolder = false;
 					GameObject.Find("BonusActivation").GetComponent<BonusActivator>().RefreshButtons("FreezeTime", coll.gameObject.transform);
 					break;
 				case "Bomb":
-					IsDemo = false;
+					isShownInHolder = false;
 					GameObject.Find("BonusActivation").GetComponent<BonusActivator>().RefreshButtons("Bomb", coll.gameObject.transform);
 					break;
 				case "Laser":
-					IsDemo = false;
+					isShownInHolder = false;
 					GameObject.Find("BonusActivation").GetComponent<BonusActivator>().RefreshButtons("Laser", coll.gameObject.transform);
 					break;
 				case "Shield":
-					IsDemo = false;
+					isShownInHolder = false;
 					GameObject.Find("BonusActivation").GetComponent<BonusActivator>().RefreshButtons("Shield", coll.gameObject.transform);
 					break;
 				default: 
@@ -121,7 +121,7 @@ public class TakeBonusController : MonoBehaviour {
 
 			//add to our list
 
-			if(IsDemo) {
+			if(isShownInHolder) {
 				foreach (var _colider in coll.gameObject.GetComponents<Collider2D> ()) {
 					_colider.enabled = false;
 				}
